@@ -69,12 +69,14 @@ public class GameManagerScript : MonoBehaviour
     }
 
     public void GameReset() {
+        Time.timeScale = 1;
         SceneManager.LoadScene(1);
         
     }
 
    
     public void GoToMainMenu() {
+        Time.timeScale = 1;
         SceneManager.LoadScene(0);
         Debug.Log("gg");
     }

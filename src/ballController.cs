@@ -88,6 +88,7 @@ public class ballController : MonoBehaviour
             {
                 if (grounded)
                 {
+                    GameManagerScript.instance.PlaySwipeMusic();
                     // An impulse scales with mass, so a heavier Rigidbody gets a lower jump from
                     // the same 25.
                     rb.AddForce(new Vector3(0, 25, 0), ForceMode.Impulse);
