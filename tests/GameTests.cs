@@ -80,6 +80,7 @@ public class GameTests : Scenes
     {
         Play();
         Run("key W", "wait 0.2");
+        Assert.True(Manager.swipeMusic.isPlaying);
         float rising = Player.GetComponent<Rigidbody>().velocity.y;
         Run("key W");
         Assert.True(Player.GetComponent<Rigidbody>().velocity.y < rising);
