@@ -41,5 +41,6 @@ public class ComponentTests : Scenes
         Run("wait 0.1");
         Assert.False(fire.isPlaying);
         Assert.True(farFire.isPlaying && water.isPlaying && other.isPlaying);
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 }
