@@ -37,7 +37,7 @@ public class ComponentTests : Scenes
         farFire.gameObject.AddComponent<ExtinguishableFire>().fireParticleSystem = farFire;
         var water = Particles("water", 0.5f);
         water.gameObject.AddComponent<ParticleCollision>();
-        var other = Particles("other", -0.5f);
+        var other = Particles("other", 1);
         Run("wait 0.1");
         Assert.False(fire.isPlaying);
         Assert.True(farFire.isPlaying && water.isPlaying && other.isPlaying);
