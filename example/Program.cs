@@ -60,6 +60,8 @@ public static class Program
                 break;
             case "click":
                 Object.FindObjectsOfType<Button>().First(b => b.gameObject.name == arg).onClick();
+                // A scene loaded at the end of the first frame starts in the second.
+                Engine.Step(Frame);
                 Engine.Step(Frame);
                 break;
             case "ad":
@@ -86,6 +88,8 @@ public static class Program
     {
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         string ball = player ? $" | ball {player.transform.position} {player.GetComponent<PlayerState>().stateLooks.First(l => l.activeSelf).name}" : "";
+        var next = Object.FindObjectsOfType<Collider>().Where(c => c.isTrigger && player && c.transform.position.x > player.transform.position.x).OrderBy(c => c.transform.position.x).FirstOrDefault();
+        ball += next ? $", next {next.gameObject.name.Replace("(Clone)", "")} at {next.transform.position}" : "";
         var texts = Object.FindObjectsOfType<Text>().Select(t => t.gameObject.name + " " + t.text);
         var panels = Object.FindObjectsOfType<Transform>().Select(t => t.gameObject.name).Where(n => n.EndsWith("Panel"));
         return $"scene {Engine.scene} | t {Time.time:0.00}{ball} | {string.Join(", ", texts)} | panels: {string.Join(", ", panels)}";

@@ -63,7 +63,7 @@ namespace UnityEngine
 
     public enum KeyCode { A, D, W }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
