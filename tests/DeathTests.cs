@@ -48,6 +48,7 @@ public class DeathTests : Scenes
         Assert.True(Visible("RevivePanel") && !Visible("GameOverPanel"));
         Run("click continue");
         Assert.False(Visible("RevivePanel"));
+        Assert.Equal(1, GameManagerScript.instance.coinsCollected);
         float x = Ball.x;
         Run("wait 0.5");
         Assert.True(Ball.x > x);
@@ -56,7 +57,6 @@ public class DeathTests : Scenes
     }
 
     [Theory]
-    [InlineData("ad finish", "click continue", null, 1)]
     [InlineData("ad skip", "click continue", null, 0)]
     [InlineData("ad fail", "click continue", "RevivePanel", 0)]
     [InlineData("ad finish", "click nocontinue", "GameOverPanel", 0)]
