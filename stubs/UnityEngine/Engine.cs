@@ -88,7 +88,7 @@ namespace UnityEngine
             if (pendingScene >= 0) Load(pendingScene);
         }
 
-        static List<T> Live<T>()
+        internal static List<T> Live<T>()
         {
             return objects.Where(g => g.activeInHierarchy && !g.destroyed).SelectMany(g => g.components).OfType<T>().ToList();
         }

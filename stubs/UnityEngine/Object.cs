@@ -49,7 +49,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Component
         {
-            return Engine.objects.Where(g => g.activeInHierarchy && !g.destroyed).SelectMany(g => g.components.OfType<T>()).ToArray();
+            return Engine.Live<T>().ToArray();
         }
     }
 
