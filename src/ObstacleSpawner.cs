@@ -19,10 +19,12 @@ public class ObstacleSpawner : MonoBehaviour
     private float distBetObs = 35.0f; // distance between obstacles
 
     private int randomIndex;
+    float StartTime;
     // Start is called before the first frame update
     void Start()
     {
         Player = GameObject.FindGameObjectWithTag("Player");
+        StartTime = Time.time;
         activeObstacles = new List<GameObject>();
 
         // Three obstacles are placed at start; with a 20 start point and lengths of 2 to 9 plus 35
@@ -40,9 +42,8 @@ public class ObstacleSpawner : MonoBehaviour
             // only remove obstacles after spawning
             if (Player.transform.position.x > spawnPoint - (AmnOfObs * distBetObs))
             {
-                // Time.time counts from app start, not from this spawner, so a restarted scene may
-                // skip straight to the wider spacing.
-                if (Time.time > 10.0f) // after 10 seconds
+                // Measured from this spawner's Start, so each run ramps up afresh.
+                if (Time.time - StartTime > 10.0f) // after 10 seconds
                 {
                     // slight increment in distBetObs at certain levels
                     distBetObs = UnityEngine.Random.Range(35.0f, 40.0f);
@@ -50,7 +51,7 @@ public class ObstacleSpawner : MonoBehaviour
 
                 // Checked after the 10 second rule so that past 30 seconds this range overrides
                 // it.
-                if (Time.time > 30.0f) // after 30 seconds
+                if (Time.time - StartTime > 30.0f) // after 30 seconds
                 {
                     distBetObs = UnityEngine.Random.Range(40.0f, 50.0f);
                 }
