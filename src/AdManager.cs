@@ -74,7 +74,7 @@ public class AdManager : MonoBehaviour
             }
             else
             {
-                PlayerPrefs.SetInt("AdCounter1", (PlayerPrefs.GetInt("AdCounter1") - 1)); ;
+                PlayerPrefs.SetInt("AdCounter1", (PlayerPrefs.GetInt("AdCounter1") - 1));
             }
         }
         else

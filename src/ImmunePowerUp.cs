@@ -10,7 +10,7 @@ public class ImmunePowerUp : MonoBehaviour
         {
             // The count lives in PlayerPrefs, so pickups persist across runs and launches.
             PlayerPrefs.SetInt("ImmunePowerUp", PlayerPrefs.GetInt("ImmunePowerUp") + 1);
-            Destroy(gameObject.transform.gameObject);
+            Destroy(gameObject);
 
         }
     }

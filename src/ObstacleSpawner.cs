@@ -104,7 +104,7 @@ public class ObstacleSpawner : MonoBehaviour
         // The random gap is added before placement and the fixed spacing after, so each obstacle
         // sits gap units past the previous reserved distance.
         spawnPoint += length;
-        obstacle.transform.position = new Vector3(1.0f * spawnPoint, 2.75f, zPosition);
+        obstacle.transform.position = new Vector3(spawnPoint, 2.75f, zPosition);
         spawnPoint += distBetObs;
         activeObstacles.Add(obstacle);
     }

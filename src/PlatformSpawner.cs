@@ -87,7 +87,7 @@ public class PlatformSpawner : MonoBehaviour
         // overwritten just after anyway.
         ground.transform.SetParent(transform); // keep spawned plats under the spawner
         // spawn new plat at a certain distance away.
-        Vector3 spawnPosition = new Vector3(1 * spawnPoint, -.1f, 0);
+        Vector3 spawnPosition = new Vector3(spawnPoint, -.1f, 0);
         ground.transform.position = spawnPosition;
         spawnPoint += groundLength;
         activeGrounds.Add(ground);

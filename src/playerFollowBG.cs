@@ -17,7 +17,7 @@ public class playerFollowBG : MonoBehaviour
         {
             // Follows only the player's x; y and z are pinned to zero so the background never
             // tilts or drifts sideways.
-            transform.position = new Vector3(player.position.x * 1, 0, 0);
+            transform.position = new Vector3(player.position.x, 0, 0);
         }
     }
 }
