@@ -11,7 +11,7 @@ public class ObstacleSpawner : MonoBehaviour
     public GameObject[] Obstacles;
 
 
-    private int lastGroundIndex;
+    private int lastObstacleIndex;
     private List<GameObject> activeObstacles;
 
     private float spawnPoint = 20.0f;
@@ -70,16 +70,16 @@ public class ObstacleSpawner : MonoBehaviour
         activeObstacles.RemoveAt(0);
     }
 
-    private void SpawnObstacle(int Ballindex = -1)
+    private void SpawnObstacle(int obstacleIndex = -1)
     {
         GameObject obstacle = null;
-        // -1 is random ground
-        if (Ballindex == -1)
+        // -1 is a random obstacle
+        if (obstacleIndex == -1)
         {
-            obstacle = Instantiate(Obstacles[RandomGroundIndex()]);
+            obstacle = Instantiate(Obstacles[RandomObstacleIndex()]);
         }
         // 0 is the first obstacle in the list
-        else if (Ballindex == 0)
+        else if (obstacleIndex == 0)
 
         {
             obstacle = Instantiate(Obstacles[0]);
@@ -121,7 +121,7 @@ public class ObstacleSpawner : MonoBehaviour
         }
     }
 
-    private int RandomGroundIndex()
+    private int RandomObstacleIndex()
     {
         // Guards the reroll loop below, which could never exit with a single type.
         if(Obstacles.Length <= 1) // only one obstacle type, nothing to choose from
@@ -129,15 +129,15 @@ public class ObstacleSpawner : MonoBehaviour
             return 0;
         }
 
-        randomIndex = lastGroundIndex;
+        randomIndex = lastObstacleIndex;
         // Rerolls until the type differs from the last one, so the same obstacle never appears
         // twice in a row.
-        while( randomIndex == lastGroundIndex)
+        while( randomIndex == lastObstacleIndex)
         {
             randomIndex = UnityEngine.Random.Range(0, Obstacles.Length);
         }
 
-        lastGroundIndex = randomIndex;
+        lastObstacleIndex = randomIndex;
 
         return randomIndex;
     }
