@@ -26,7 +26,7 @@ public class AdManager : MonoBehaviour
     /// Finished and Skipped both revive the player, and only Finished adds a coin. Failed only
     /// logs.
     /// </summary>
-    void AdCallbackhandler(ShowResult result)
+    void AdCallbackHandler(ShowResult result)
     {
         switch (result)
         {
@@ -49,7 +49,7 @@ public class AdManager : MonoBehaviour
     public void ShowShortAd()
     {
         Debug.Log("ad clicked btn");
-        Advertisement.Show("shortvideo", new ShowOptions { resultCallback = AdCallbackhandler });
+        Advertisement.Show("shortvideo", new ShowOptions { resultCallback = AdCallbackHandler });
     }
     /// <summary>
     /// AdCounter1 starts at 99 and drops by one per call. At 90, a multiple of 10, a rewarded video
